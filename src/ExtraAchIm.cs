@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ExtraAchIm : MonoBehaviour {
+
+	public Image im;
+
+	void Start () {
+	}
+}

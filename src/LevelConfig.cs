@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LevelConfig : MonoBehaviour {
+
+	public int LevelLenght = 0;
+	private int LevelStart;
+
+	void Start () {
+	}
+	
+}
