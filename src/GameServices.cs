@@ -1,5 +1,3 @@
-using UnityEngine.SocialPlatforms.GameCenter;
-using UnityEngine.SocialPlatforms;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -280,7 +280,7 @@ public class Master : MonoBehaviour
 
 	public void AchievementsButton()
 	{
-		if(state == "transiton")
+		if(state == "transition")
 		{
 			return;
 		}
@@ -312,7 +312,7 @@ public class Master : MonoBehaviour
 	public void MenuButton()
 	{
 		CancelInvoke("RestartLevelDied");
-		if(state == "transiton")
+		if(state == "transition")
 		{
 			return;
 		}
@@ -349,7 +349,7 @@ public class Master : MonoBehaviour
 	public void RestartLevel()
 	{
 		CancelInvoke("RestartLevelDied");
-		if(state == "transiton")
+		if(state == "transition")
 		{
 			return;
 		}
@@ -369,7 +369,7 @@ public class Master : MonoBehaviour
 	public void RestartLevelDied()
 	{
 		CancelInvoke("RestartLevelDied");
-		if(state == "transiton")
+		if(state == "transition")
 		{
 			return;
 		}
@@ -387,7 +387,7 @@ public class Master : MonoBehaviour
 	public void RestartLevelWithDelay()
 	{
 		CancelInvoke("RestartLevelDied");
-		if(state == "transiton")
+		if(state == "transition")
 		{
 			return;
 		}
@@ -397,7 +397,7 @@ public class Master : MonoBehaviour
 
 	public void OpenLevel(int level)
 	{
-		if(state == "transiton")
+		if(state == "transition")
 		{
 			return;
 		}
@@ -426,7 +426,7 @@ public class Master : MonoBehaviour
 	public void PlayLevel(int level)
 	{
 		UIGame.diedTimes = 0;
-		if(state == "transiton")
+		if(state == "transition")
 		{
 			return;
 		}
@@ -435,6 +435,7 @@ public class Master : MonoBehaviour
 		{
 			MenuButton();
 			UIBUY.SetActive(true);
+			return;
 		}
 
 		recentAudio = false;
@@ -469,7 +470,7 @@ public class Master : MonoBehaviour
 
 	public void PlayNextLevel()
 	{
-		if(state == "transiton")
+		if(state == "transition")
 		{
 			return;
 		}
@@ -485,7 +486,7 @@ public class Master : MonoBehaviour
 
 	public void PlayPreLevel()
 	{
-		if(state == "transiton")
+		if(state == "transition")
 		{
 			return;
 		}

@@ -13,6 +13,6 @@ public class TranslationService {
 	/// </summary>
 	public static string GetString (string id, string insertString = "")
     {
-        return AutoTranslate.GetString ("Notifications.Level", insertString);        
+        return AutoTranslate.GetString (id, insertString);        
     }
 }

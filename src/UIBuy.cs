@@ -82,13 +82,10 @@ public class UIBuy : MonoBehaviour {
 	}
 
 	private void PrepareStrings(){
-
-
-		
-
-		
-
-
+		// The chapter's title and stars, as the menu shows them.
+		UIMenu menu = Master.UIMENU.GetComponent<UIMenu>();
+		tChapter.text = menu.chapterText.text;
+		tStars.text = menu.txtStars.text;
 	}
 
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Assets.SimpleLocalization;
-using UnityEngine.SocialPlatforms;
 
 
 public class UIEnd : MonoBehaviour {
