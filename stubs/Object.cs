@@ -30,6 +30,11 @@ namespace UnityEngine
 			if (obj != null) Engine.destroys.Add((obj, Engine.time + t));
 		}
 
+		public static T[] FindObjectsOfType<T>() where T : Component
+		{
+			return Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
+		}
+
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
