@@ -126,8 +126,9 @@ public partial class Host
 		Label("achievementsLabel", master.achButton.transform, "Menu.Achievements");
 		master.soundButton = Button("sound", menu.transform, () => master.SetAudio());
 		master.audioButton = master.soundButton.GetComponent<Image>();
+		// A language button also redraws the menu, whose texts are set from code.
 		foreach (string language in Languages)
-			Button(language, menu.transform, () => translate.SetLocalization(language));
+			Button(language, menu.transform, () => { translate.SetLocalization(language); uiMenu.UpdateButtons(); });
 
 		// The game panel: moves or time left; the menu button starts here.
 		GameObject game = Make("UIGAME", root, false);
@@ -316,7 +317,7 @@ public partial class Host
 	static GameObject Make(string name, Transform parent = null, bool active = true)
 	{
 		GameObject go = new GameObject(name);
-		if (parent != null) go.transform.SetParent(parent);
+		if (parent != null) go.transform.SetParent(parent, false);
 		go.SetActive(active);
 		return go;
 	}

@@ -166,7 +166,9 @@ namespace UnityEngine
 
 		public Transform root { get { return parent0 == null ? this : parent0.root; } }
 
-		public void SetParent(Transform p)
+		public void SetParent(Transform p) { SetParent(p, true); }
+
+		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			Vector3 world = position;
 			Engine.ChangeActivation(gameObject, () =>
@@ -175,7 +177,7 @@ namespace UnityEngine
 				parent0 = p;
 				p?.children.Add(this);
 			});
-			position = world;
+			if (worldPositionStays) position = world;
 		}
 
 		public Vector3 position
