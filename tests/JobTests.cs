@@ -1,21 +1,12 @@
 using System.Linq;
 using Assets.SimpleLocalization;
 using UnityEngine;
-using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
 /// <summary>One test for each job of the game, played through the example's scenes, buttons and taps.</summary>
 public class JobTests : Play
 {
-	protected void Finish() { Do("tap 6 0", "wait 2"); }
-
-	protected static void Unlock()
-	{
-		UnityPurchasing.ApproveNextPurchase();
-		Master.MasterGO.GetComponent<ProductManager>().BtnPurchaseProduct("floatingOutUnlocker");
-	}
-
 	[Fact]
 	public void Start_SplashAndPromptThenTheMenuOfTheSavedChapter()
 	{

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -69,6 +70,16 @@ public abstract class Play
 	{
 		Do("press level" + inChapter, "wait 2");
 		Assert.Equal("playing", Master.state);
+	}
+
+	/// <summary>A tap on the exit, and the end screen's time.</summary>
+	protected void Finish() { Do("tap 6 0", "wait 2"); }
+
+	/// <summary>The test's own approval of one purchase of the premium unlock.</summary>
+	protected static void Unlock()
+	{
+		UnityPurchasing.ApproveNextPurchase();
+		Master.MasterGO.GetComponent<ProductManager>().BtnPurchaseProduct("floatingOutUnlocker");
 	}
 
 	protected static int Saved(string key) { return PlayerPrefs.GetInt(key); }
