@@ -21,7 +21,8 @@ public abstract class Play
 	/// <summary>Starts the game and waits for the menu; saved values are signed by a first run, as the game saves them.</summary>
 	protected void Begin(params (string key, int value)[] saved)
 	{
-		prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
+		prefs = Path.Combine(AppContext.BaseDirectory, "prefs", Guid.NewGuid().ToString("N") + ".txt");
+		Directory.CreateDirectory(Path.GetDirectoryName(prefs));
 		Fresh();
 		if (saved.Length > 0)
 		{

@@ -160,6 +160,7 @@ public class RuleTests : Play
 		Do("press next", "wait 2");
 		Assert.Equal("ui", Application.loadedLevelName);
 		Assert.Equal(3, Master.currentChapter);
+		Assert.Equal(30, Master.currentLevel);
 		string menu = Screen();
 		Assert.Contains("buyChapter: 第3章", menu);
 		Assert.Contains("chapterText: 第3章", menu);
