@@ -67,7 +67,6 @@ namespace UnityEngine
 
 	public class Renderer : Behaviour
 	{
-		public Material material;
 	}
 
 	public class SpriteRenderer : Renderer
@@ -99,13 +98,12 @@ namespace UnityEngine
 	{
 		public Color startColor;
 		public float duration = 1f;
-		public bool isPlaying;
 
 		public void Clear() { }
 
 		public void Simulate(float t) { }
 
-		public void Play() { isPlaying = true; }
+		public void Play() { }
 	}
 
 	public class CanvasGroup : Component

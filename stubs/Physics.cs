@@ -5,8 +5,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode2D { Force, Impulse }
-
 	public static class Physics2D
 	{
 		public static Vector2 gravity = new Vector2(0, -9.81f);
@@ -71,11 +69,7 @@ namespace UnityEngine
 		internal Vector2 force;
 		internal float torque;
 
-		public void AddForce(Vector2 f, ForceMode2D mode = ForceMode2D.Force)
-		{
-			if (mode == ForceMode2D.Impulse) velocity += f / mass;
-			else force += f;
-		}
+		public void AddForce(Vector2 f) { force += f; }
 
 		public void AddTorque(float t) { torque += t; }
 	}

@@ -29,9 +29,10 @@ public static class PlayerPrefsElite
 		return PlayerPrefs.GetInt(key);
 	}
 
+	/// <summary>True only where the check value beside the key matches its value.</summary>
 	public static bool VerifyInt(string key)
 	{
-		return PlayerPrefs.GetString(key + "#check") == Check(key, PlayerPrefs.GetString(key));
+		return Verify(key);
 	}
 
 	public static void SetFloat(string key, float value)
@@ -42,6 +43,11 @@ public static class PlayerPrefsElite
 
 	public static bool VerifyFloat(string key)
 	{
-		return VerifyInt(key);
+		return Verify(key);
+	}
+
+	static bool Verify(string key)
+	{
+		return PlayerPrefs.GetString(key + "#check") == Check(key, PlayerPrefs.GetString(key));
 	}
 }
