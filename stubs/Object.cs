@@ -8,8 +8,10 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name;
+		string name0;
 		internal bool destroyed;
+
+		public virtual string name { get { return name0; } set { name0 = value; } }
 
 		public static bool operator ==(Object a, Object b)
 		{
@@ -96,7 +98,6 @@ namespace UnityEngine
 		{
 			T c = new T();
 			c.gameObject = this;
-			c.name = name;
 			components.Add(c);
 			if (!asset && !Engine.building && activeInHierarchy) Engine.Wake(c);
 			return c;
@@ -116,6 +117,7 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
+		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
