@@ -53,9 +53,9 @@ public class Bouncer : MonoBehaviour {
 				// Clearing velocity first makes the push the same size however fast the ball
 				// arrived.
 				rb.velocity = Vector3.zero;
-				// The vector points from the player towards the bouncer, so the player is pushed
-				// along that direction.
-				rb.AddForce ((transform.position - col.transform.position).normalized * force);
+				// The vector points from the bouncer towards the player, so the player is pushed
+				// away from it.
+				rb.AddForce ((col.transform.position - transform.position).normalized * force);
 			}
 		}
 	}

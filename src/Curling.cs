@@ -84,10 +84,12 @@ public class Curling : MonoBehaviour {
 				targetObject.GetComponent<rotateInvert> ().enabled = state;		
 				break;
 			case "exit":
-				// Exit is always opened, whatever state is passed, and this component then
-				// switches itself off so Update stops.
-				targetObject.GetComponent<Exit> ().Toggle (true);
-				this.enabled = false;
+				// Once the ball rests the exit opens for good, and this component then switches
+				// itself off so Update stops.
+				if (state) {
+					targetObject.GetComponent<Exit> ().Toggle (true);
+					this.enabled = false;
+				}
 				break;
 		}
 

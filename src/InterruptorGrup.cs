@@ -10,13 +10,18 @@ public class InterruptorGrup : MonoBehaviour {
 	
 	/// <summary>
 	/// Each switch that turns on adds one and each that turns off takes one away; the target is
-	/// active while the count is at or above required.
+	/// active while the count is at or above required. A chained group (masterToggle) is told only
+	/// when the count crosses required.
 	/// </summary>
 	public void Actualitza(bool increment){
+		bool wasActive = current >= required;
 		if (increment) {
 			current++;
 		} else {
 			current--;
+		}
+		if (targetComponent == "masterToggle" && wasActive == current >= required) {
+			return;
 		}
 		if (current >= required) {
 			Toggle (true);

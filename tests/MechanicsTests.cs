@@ -54,8 +54,12 @@ public class MechanicsTests : Play
 		GameObject groupGO = Thing("group", -8, 8);
 		InterruptorGrup group = groupGO.AddComponent<InterruptorGrup>();
 		group.required = 2;
-		group.targetComponent = "exit";
-		group.targetObject = exit.gameObject;
+		group.targetComponent = "masterToggle";
+		group.targetObject = Thing("chain", -8, 7);
+		InterruptorGrup chain = group.targetObject.AddComponent<InterruptorGrup>();
+		chain.required = 1;
+		chain.targetComponent = "exit";
+		chain.targetObject = exit.gameObject;
 		Interruptor[] switches = new Interruptor[2];
 		for (int i = 0; i < 2; i++)
 		{
@@ -111,6 +115,19 @@ public class MechanicsTests : Play
 		Assert.True(mover.enabled);
 		BallTo(-6, 2);
 		Assert.False(mover.enabled);
+
+		Exit exit = GameObject.Find("Exit").GetComponent<Exit>();
+		exit.Toggle(false);
+		Curling rest = Zone("rest", -3, 4).AddComponent<Curling>();
+		rest.targetComponent = "exit";
+		rest.targetObject = exit.gameObject;
+		ball.transform.position = new Vector3(-4.5f, 4, 0);
+		body.velocity = new Vector2(10, 0);
+		host.Wait(0.5f);
+		Assert.False(exit.GetComponent<BoxCollider2D>().isTrigger);
+		BallTo(-3, 4);
+		host.Wait(0.04f);
+		Assert.True(exit.GetComponent<BoxCollider2D>().isTrigger);
 	}
 
 	[Fact]
@@ -161,7 +178,7 @@ public class MechanicsTests : Play
 		bouncer.expandSpeed = bouncer.contractSpeed = new Vector3(1, 1, 0);
 		host.Wait(0.02f);
 		BallTo(-6, 0.7f);
-		Assert.True(body.velocity.y < -1.9f);
+		Assert.True(body.velocity.y > 1.9f);
 		Assert.True(bouncer.transform.localScale.x > 1);
 
 		Magnet magnet = Thing("magnet", -3, 6).AddComponent<Magnet>();
