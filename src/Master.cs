@@ -86,7 +86,7 @@ public class Master : MonoBehaviour
 			PlayerPrefsElite.SetInt("strs", totalStars);
 		}
 
-		currentChapter = PlayerPrefsElite.GetInt("lv") / 15 + 1;
+		currentChapter = (PlayerPrefsElite.GetInt("lv") - 1) / 15 + 1;
 		if(currentChapter > 5)
 		{
 			currentChapter = 5;

@@ -48,7 +48,6 @@ public class RuleTests : Play
 	public void Achievements_StarsAndChaptersAreNested()
 	{
 		Begin(("lv", 30), ("strs", 223));
-		Do("press prevChapter");
 		OpenLevel(15);
 		Finish();
 		Assert.Equal(2, Saved("lv30"));
