@@ -110,14 +110,10 @@ public class UIAch : MonoBehaviour {
 		// Any pending hide is cancelled first so the four-second timer restarts for the new
 		// request.
 		CancelInvoke("HideTimer");
-		// The same achievement again either restarts the hide timer or slides the pop-up back up,
-		// without reloading its text.
+		// The same achievement again slides the pop-up (back) up, without reloading its text; the
+		// hide timer starts again once it is shown.
 		if (which == currentShowing){ 
-			if (state == "showing")
-				Invoke("HideTimer",4f);
-			else{
-				state = "showing";
-			}
+			state = "showing";
 			return;
 		}
 		if (state == "hidden") {
