@@ -57,7 +57,8 @@ public class JobTests : Play
 		Begin(("lv", 2));
 		Do("press level3", "wait 2");
 		Assert.Equal("ui", Application.loadedLevelName);
-		OpenLevel(2);
+		Do("press level2", "press level1", "wait 2");
+		Assert.Equal("playing", Master.state);
 		Assert.Equal("lv2", Application.loadedLevelName);
 		Assert.Contains("tScore: 3", Screen());
 	}
