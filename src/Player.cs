@@ -43,14 +43,14 @@ public class Player : MonoBehaviour
 
 		UIGame.player = gameObject;
 
-		Master.UIGAME.GetComponent<UIGame>().Play(maxTouches);
-
 		bloqued = false;
 		currentTouches = 0;
 		if(timeLevel)
 		{
 			maxTouches = timeLeft;
 		}
+
+		Master.UIGAME.GetComponent<UIGame>().Play(maxTouches);
         
     }
 
