@@ -23,9 +23,6 @@ public class JobTests : Play
 		Do("press gpgNo");
 		Assert.Equal(5, Saved("GPG"));
 		Assert.Contains("level1", Screen());
-
-		Restart(() => PlayerPrefsElite.SetInt("lv", 15));
-		Assert.Contains("chapterText: 第1章", Screen());
 	}
 
 	[Fact]

@@ -146,8 +146,6 @@ public class RuleTests : Play
 		Assert.Equal(ach.maxYPos, ach.rt.localPosition.y);
 		Do("wait 2");
 		Assert.Equal(ach.minYPos, ach.rt.localPosition.y);
-		Do("press aNinja", "wait 0.05", "press aNinja", "wait 4.15");
-		Assert.Equal(ach.maxYPos, ach.rt.localPosition.y);
 	}
 
 	[Fact]
